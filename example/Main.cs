@@ -74,6 +74,11 @@ public static class Game
         time = Button(20);
     }
 
+    public static void Wait(float seconds)
+    {
+        for (; seconds > 0; seconds -= 0.1f) Engine.Step(0.1f);
+    }
+
     public static void Main()
     {
         SceneManager.builders["Game"] = Build;
@@ -92,7 +97,7 @@ public static class Game
                 case "restart": attack.Restart(); break;
                 case "exit": attack.Exit(); break;
                 case "wait" when words.Length > 1 && float.TryParse(words[1], out float seconds):
-                    for (; seconds > 0; seconds -= 0.1f) Engine.Step(0.1f);
+                    Wait(seconds);
                     break;
                 default:
                     System.Console.WriteLine("commands: click, attack, team, time, restart, exit, wait SECONDS");

@@ -141,7 +141,7 @@ namespace UnityEngine
         internal static List<(Object obj, float at)> destroys = new();
         static HashSet<MonoBehaviour> started = new();
 
-        static List<MonoBehaviour> Behaviours() => Object.FindObjectsOfType<MonoBehaviour>().ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
         static void Call(object target, string method) =>
             target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(target, null);
 

@@ -17,11 +17,6 @@ public class GameTests
         Engine.Step(0.1f);
     }
 
-    static void Wait(float seconds)
-    {
-        for (; seconds > 0; seconds -= 0.1f) Engine.Step(0.1f);
-    }
-
     [Fact]
     public void ClickingHurtsTheEnemyAndAKillPaysAndBringsTheNext()
     {
@@ -49,7 +44,7 @@ public class GameTests
         float hp = enemy.enemyHp;
         Click();
         Assert.Equal(hp, enemy.enemyHp);
-        Wait(1);
+        Game.Wait(1);
         Click();
         Assert.Equal(hp - 1, enemy.enemyHp);
     }
@@ -80,7 +75,7 @@ public class GameTests
 
         var enemy = Object.FindObjectOfType<Enemy>();
         float hp = enemy.enemyHp;
-        Wait(4);
+        Game.Wait(4);
         Assert.True(enemy.enemyHp < hp);
     }
 
@@ -98,16 +93,16 @@ public class GameTests
     {
         var gm = Game.gm;
         int time = gm.time;
-        Wait(1.5f);
+        Game.Wait(1.5f);
         Assert.Equal($"Осталось времени: {time - 1}", gm.timeText.text);
 
         gm.defeatedEnemy = 2;
-        Wait(30);
+        Game.Wait(30);
         Assert.True(gm.gameOverPanel.activeSelf);
         Assert.Equal("Счётчик убитых врагов: 2", gm.enemyScoreText.text);
         Assert.Equal(0, Time.timeScale);
         time = gm.time;
-        Wait(2);
+        Game.Wait(2);
         Assert.Equal(time, gm.time);
     }
 
@@ -116,7 +111,7 @@ public class GameTests
     {
         Game.gm.playerGold = 50;
         Game.gm.playerDamage = 50;
-        Wait(30);
+        Game.Wait(30);
         Game.attack.Restart();
         Engine.Step(0.1f);
         Assert.Equal((0, 10, 29, false), (Game.gm.playerGold, Game.gm.playerDamage, Game.gm.time, Game.gm.gameOverPanel.activeSelf));
