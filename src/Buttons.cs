@@ -25,10 +25,10 @@ public class Buttons : MonoBehaviour
     }
     public void AttackAdd()
     {
-        if(gm.playerGold >= goldCost)
+        if(gm.playerGold >= Mathf.Round(goldCost))
         {
             gm.playerDamage += (int)damageAdd;
-            gm.playerGold -= (int)goldCost;
+            gm.playerGold -= (int)Mathf.Round(goldCost);
             // Price grows by a quarter each purchase, e.g. 100 becomes 125 then 156.25; display
             // rounds it.
             goldCost += goldCost / 4;

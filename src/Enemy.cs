@@ -25,20 +25,18 @@ public class Enemy : MonoBehaviour
     private void OnMouseDown()
     {
         hero.Attack();
-        EnemyBeingAttacked(gm.playerDamage);
+        // Damage is skipped once three bolts exist, so rapid clicks past the bolt limit do
+        // nothing.
+        if (gm.electroBallCount < 3)
+            EnemyBeingAttacked(gm.playerDamage);
     }
     public void EnemyBeingAttacked(float damage)
     {
-        // Damage is skipped once three bolts exist, so rapid clicks past the bolt limit do
-        // nothing; teammate bullets are blocked too.
-        if (gm.electroBallCount < 3)
-        {
-            animation.SetTrigger("SetDamage");
-            enemyHp -= damage;
-            gm.enemySlider.value = enemyHp;
-        }
-        // Runs even when the hit was skipped, so an already-dead enemy is still counted and
-        // rewarded again.
+        // A dead enemy stays until the frame ends; a later hit must not count or pay again.
+        if (enemyHp <= 0) return;
+        animation.SetTrigger("SetDamage");
+        enemyHp -= damage;
+        gm.enemySlider.value = enemyHp;
         if (enemyHp <= 0)
         {
             gm.defeatedEnemy += 1;

@@ -30,9 +30,10 @@ public class GameTests
 
         Game.gm.playerDamage = 1000;
         Click();
+        enemy.EnemyBeingAttacked(5);
         Assert.True(enemy == null);
         Assert.Equal((enemy.goldDrop, 1), (Game.gm.playerGold, Game.gm.defeatedEnemy));
-        Assert.True(Object.FindObjectOfType<Enemy>() != null);
+        Assert.Single(Object.FindObjectsOfType<Enemy>());
     }
 
     [Fact]
