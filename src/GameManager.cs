@@ -51,9 +51,9 @@ public class GameManager : MonoBehaviour
         // Accepts 1 because the defeated enemy is still counted until the next Update runs.
         if (enemyCount == 1 || enemyCount == 0)
         {
-            int eneny = UnityEngine.Random.Range(0, enemies.Length);
-            GameObject enenyClone = Instantiate(enemies[eneny]);
-            enenyClone.transform.position = spawnPoint.position;
+            int enemyIndex = UnityEngine.Random.Range(0, enemies.Length);
+            GameObject enemyClone = Instantiate(enemies[enemyIndex]);
+            enemyClone.transform.position = spawnPoint.position;
         }
     }
     void TimeLeft()
