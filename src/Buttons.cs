@@ -21,7 +21,7 @@ public class Buttons : MonoBehaviour
     }
     private void Update()
     {
-        buttonAddCostText.text = (Mathf.Round(goldCost)).ToString();
+        buttonAddCostText.text = Mathf.Round(goldCost).ToString();
     }
     public void AttackAdd()
     {
